@@ -439,13 +439,13 @@ public class GameManager : MonoBehaviour {
   	}
   	
   	string ct = string.Empty ;
-  	// ClearTime 125.7 becomes 2 minutes 5 seconds. ct does not pad seconds, so it reads "2:5"; ss
-  	// is not used.
+  	// ClearTime 125.7 becomes 2 minutes 5 seconds; ss pads the seconds, so ct reads "2:05" as on
+  	// the result panel.
   	int minutes = (int)ClearTime / 60 ; 
   	int sec = (int)ClearTime % 60 ;
-  	ct =   minutes + ":" + sec +string.Empty ;;
   	
   	string ss = string.Format("{0:D2}", sec );
+  	ct =   minutes + ":" + ss ;
   	
   	
   	string tweetMessage = string.Empty ;

@@ -139,5 +139,10 @@ namespace Horror.Accessory
 			// Z is forced to 0 so the accumulated local rotations leave no roll.
 			camera.gameObject.transform.localEulerAngles = new Vector3(angle , camera.gameObject.transform.localEulerAngles.y , 0);
 		}
+
+		void EnableJoyStick ()
+		{
+			enabled = true;
+		}
 	}
 }

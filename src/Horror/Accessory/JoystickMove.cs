@@ -144,5 +144,24 @@ namespace Horror.Accessory
 			// shortens the forward movement.
 			ctrl.SimpleMove (moveSpeed * (camera.gameObject.transform.forward * y + camera.gameObject.transform.right * x)) ;
 		}
+
+		void EnableJoyStick ()
+		{
+			enabled = true;
+		}
+
+		void EndSound ()
+		{
+			if (isPlayingSound) 
+			{
+				isPlayingSound = false;
+				gm.PlayWalkSound(false);
+			}
+		}
+
+		void SoundReset ()
+		{
+			isPlayingSound = false;
+		}
 	}
 }

@@ -46,9 +46,9 @@ public class Curve : AnimationBase
 			// e.g. peak 40 gives 10 units.
 			float parabola = -time * (time - 1.0f);
 
-			// Swapping x and y gives a vector perpendicular to the path only for some directions;
-			// for a purely horizontal move it points straight up.
-			Vector2 direction = new Vector2( _destinationVector.y, _destinationVector.x);
+			// (-y, x) is the path turned a quarter turn anticlockwise; for a move to the right it
+			// points straight up.
+			Vector2 direction = new Vector2( -_destinationVector.y, _destinationVector.x);
 			direction.Normalize();
 			direction *= _peak;
     		gameObject.transform.localPosition = new Vector3( gameObject.transform.localPosition.x + direction.x * parabola, gameObject.transform.localPosition.y + direction.y * parabola, gameObject.transform.localPosition.z);

@@ -30,9 +30,8 @@ public class Fade : AnimationBase
         _currentTime += delta;
         if( _duration <= _currentTime)
         {
-            // The last frame does not write alpha, so the widget keeps the value set in the frame
-            // before, slightly short of _alphaTo.
             IsFinished = true;
+            _widget.alpha = _alphaTo;
         }else{
 			var rate = delta / _duration;
 			_widget.alpha = _alphaFrom + (_alphaTo - _alphaFrom) * (_currentTime / _duration);

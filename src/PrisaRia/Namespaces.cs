@@ -1,0 +1,3 @@
+namespace Cemt.Util {}
+namespace PrisaRia.Pool {}
+namespace PrisaRia.Menu {}
