@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		internal bool Solid { get { return enabled && gameObject.activeInHierarchy; } }
 
-		public void Box(Vector3 at, out Vector3 min, out Vector3 max)
+		internal void Box(Vector3 at, out Vector3 min, out Vector3 max)
 		{
 			var s = transform.lossyScale;
 			var c = at + new Vector3(Offset.x * s.x, Offset.y * s.y, Offset.z * s.z);
@@ -21,7 +21,7 @@ namespace UnityEngine
 			max = c + h;
 		}
 
-		public bool Overlaps(Vector3 at, Collider other)
+		internal bool Overlaps(Vector3 at, Collider other)
 		{
 			Vector3 a0, a1, b0, b1;
 			Box(at, out a0, out a1);
@@ -104,7 +104,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static List<Collider> colliders
+		internal static List<Collider> colliders
 		{
 			get { return Engine.components.FindAll(c => c is Collider).ConvertAll(c => (Collider)c); }
 		}
