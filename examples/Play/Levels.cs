@@ -223,6 +223,7 @@ namespace Play
 			gm.SoulLabel = Label(Make("SoulLabel", ui));
 			gm.CrystalDisplay = Sprite(Make("CrystalDisplay", ui), "");
 			gm.Black = Hidden("Black", ui);
+			Sprite(gm.Black, "black");
 			gm.ResultPanel = Panel("ResultPanel", ui, "result_ja", "tweet_ja", "line_ja", "next_ja");
 			gm.ResultPanel.SetActive(false);
 			gm.DifficultyLabel = Label(Make("DifficultyLabel", gm.ResultPanel));
@@ -231,6 +232,7 @@ namespace Play
 			gm.GameOverPanel = Panel("GameOverPanel", ui, "gameover_ja", "retry_ja", "home_ja");
 			gm.GameOverPanel.SetActive(false);
 			gm.GameOverDisplay = Hidden("GameOverDisplay", ui);
+			Sprite(gm.GameOverDisplay, "gameover_display");
 			gm.PausePanel = Panel("PausePanel", ui, "pause_ja", "resume_ja", "home_ja");
 			gm.PausePanel.SetActive(false);
 			var walk = Hidden("WalkSE");
