@@ -103,6 +103,7 @@ public class Maid : MonoBehaviour {
 
 		DeathTimer -= Time.deltaTime;
 		if(DeathTimer <= 0){
+			hasFoundPlayer = false;
 			mm.ResetMaid(-1);
 			mm.EndCaution();
 			Destroy(this.gameObject);

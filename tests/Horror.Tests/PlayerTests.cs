@@ -70,6 +70,7 @@ namespace Horror.Tests
 			Assert.True(maid);
 			Run(0.3f);
 			Assert.False(maid);
+			Assert.True(mm.CurrentMaid);
 			Assert.False(mm.Caution.activeSelf);
 			Assert.Equal(1, Gm.FoundTime);
 			Assert.True(Gm.isInGame);
@@ -86,11 +87,11 @@ namespace Horror.Tests
 			Assert.True(mm.Caution.activeSelf);
 			Put(0, 50, 20);
 			Run(7.5f);
-			Assert.False(mm.CurrentMaid);
+			var next = mm.CurrentMaid;
+			Assert.Matches(@"^Maid([01]\d|2[0-4])\(Clone\)$", next.name);
 			Put(-3, 1, 12);
-			Assert.False(mm.CurrentMaid);
 			Put(0, 1, 36.5f);
-			Assert.False(mm.CurrentMaid);
+			Assert.Same(next, mm.CurrentMaid);
 			Put(0, 50, 20);
 			gm.AddSoul();
 			gm.AddSoul();
