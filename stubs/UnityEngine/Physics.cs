@@ -57,6 +57,7 @@ namespace UnityEngine
 		public void Move(Vector3 motion)
 		{
 			var at = transform.position;
+			var solid = Physics.colliders.FindAll(c => c.Solid && !c.isTrigger && !Own(c));
 			for (int axis = 0; axis < 3; axis++)
 			{
 				var step = axis == 0 ? new Vector3(motion.x, 0, 0) : axis == 1 ? new Vector3(0, motion.y, 0) : new Vector3(0, 0, motion.z);
@@ -64,7 +65,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				var hit = Physics.colliders.Find(c => c.Solid && !c.isTrigger && !Own(c) && Overlaps(at + step, c));
+				var hit = solid.Find(c => Overlaps(at + step, c));
 				if (hit)
 				{
 					gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = hit.gameObject, collider = hit }, SendMessageOptions.DontRequireReceiver);
