@@ -167,6 +167,8 @@ namespace Horror.Tests
 			curve.Setup(new Vector2(0, 100), 1, 40);
 			var circle = Anim<Circulate>(0, 0);
 			circle.Setup(true, 2, 10, 0);
+			var back = Anim<Circulate>(0, 0);
+			back.Setup(false, 2, 10, 0);
 			var fade = Anim<Fade>(0, 0);
 			fade.Setup(0, 1, 1);
 			var stretch = Anim<Strech>(0, 0);
@@ -174,13 +176,14 @@ namespace Horror.Tests
 			var alpha = fade.GetComponent<UISprite>();
 			var done = 0;
 			move.SetOnMoveFinishDelegate(() => done++);
-			foreach (var a in new AnimationBase[] { add, move, curve, circle, fade, stretch })
+			foreach (var a in new AnimationBase[] { add, move, curve, circle, back, fade, stretch })
 			{
 				a.StartAnimation();
 			}
 			Run(0.5f);
 			Assert.Equal("(60.0, 20.0, 5.0) (55.0, 35.0, 5.0) (-10.0, 50.0, 5.0) (2.0, 2.0, 2.0)", At(add, move, curve, stretch));
 			Assert.Equal(0.5f, alpha.alpha, 3);
+			Assert.Equal("(10.0, -10.0, 5.0) (-10.0, -10.0, 5.0)", At(circle, back));
 			Run(0.5f);
 			Assert.True(Vector3.Distance(new Vector3(0, -20, 5), circle.transform.localPosition) < 0.01f);
 			Run(0.1f);
@@ -188,6 +191,7 @@ namespace Horror.Tests
 			Assert.Equal(0f, alpha.alpha);
 			Run(0.9f);
 			Assert.True(Vector3.Distance(new Vector3(0, 0, 5), circle.transform.localPosition) < 0.01f);
+			Assert.True(Vector3.Distance(new Vector3(0, 0, 5), back.transform.localPosition) < 0.01f);
 			Assert.Equal(1, done);
 		}
 

@@ -38,7 +38,7 @@ public class Circulate : AnimationBase
 		// rad.
 		float rate = delta / _durationPerCirculate * 2.0f * Mathf.PI;
 
-		_currentDeglee += rate;
+		_currentDeglee += _clockwise ? rate : -rate;
 	   	float x = _centerPos.x + _r * Mathf.Sin( _currentDeglee);
 	   	float y = _centerPos.y + _r * Mathf.Cos( _currentDeglee);	
 		_currentPos = new Vector2( x, y);
