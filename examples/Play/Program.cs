@@ -106,6 +106,19 @@ namespace Play
 			if (player)
 			{
 				Console.WriteLine("player at " + player.transform.position);
+				var angles = player.GetComponentInChildren<Camera>().transform.localEulerAngles;
+				Console.WriteLine("camera turn " + angles.y.ToString("F1") + " tilt " + angles.x.ToString("F1"));
+			}
+			foreach (AudioSource audio in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)))
+			{
+				if (audio.isPlaying)
+				{
+					Console.WriteLine("sound " + audio.name);
+				}
+			}
+			foreach (ParticleEmitter emitter in UnityEngine.Object.FindObjectsOfType(typeof(ParticleEmitter)))
+			{
+				Console.WriteLine("effect " + emitter.name + " at " + emitter.transform.position + (emitter.maxEmission == 0 ? " stopped" : ""));
 			}
 		}
 	}

@@ -9,7 +9,10 @@ public class EventDispatcher : MonoBehaviour
 
 	public void addEventListener(string type, Action<object> listener)
 	{
-		if (!listeners.ContainsKey(type)) listeners[type] = new List<Action<object>>();
+		if (!listeners.ContainsKey(type))
+		{
+			listeners[type] = new List<Action<object>>();
+		}
 		listeners[type].Add(listener);
 	}
 
@@ -18,7 +21,10 @@ public class EventDispatcher : MonoBehaviour
 		List<Action<object>> list;
 		if (listeners.TryGetValue(type, out list))
 		{
-			foreach (Action<object> listener in list) listener(data);
+			foreach (Action<object> listener in list)
+			{
+				listener(data);
+			}
 		}
 	}
 }

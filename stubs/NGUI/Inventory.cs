@@ -59,7 +59,10 @@ public class InvDatabase
 		foreach (InvDatabase db in list)
 		{
 			InvBaseItem item = db.items.Find(i => i.id == id);
-			if (item != null) return item;
+			if (item != null)
+			{
+				return item;
+			}
 		}
 		return null;
 	}
@@ -102,7 +105,10 @@ public class UIItemStorage : MonoBehaviour
 	// The list grows to reach index; returns the item that was there, or null.
 	public InvGameItem Replace(int index, InvGameItem item)
 	{
-		while (items.Count <= index) items.Add(null);
+		while (items.Count <= index)
+		{
+			items.Add(null);
+		}
 		InvGameItem prev = items[index];
 		items[index] = item;
 		return prev;

@@ -141,6 +141,7 @@ namespace UnityEngine
 
 		public GameObject()
 		{
+			name = "New Game Object";
 			transform = new Transform();
 			Attach(transform);
 			Engine.objects.Add(this);

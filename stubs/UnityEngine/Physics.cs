@@ -41,7 +41,6 @@ namespace UnityEngine
 	public class ControllerColliderHit
 	{
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	public class Collision
@@ -68,7 +67,7 @@ namespace UnityEngine
 				var hit = solid.Find(c => Overlaps(at + step, c));
 				if (hit)
 				{
-					gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = hit.gameObject, collider = hit }, SendMessageOptions.DontRequireReceiver);
+					gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = hit.gameObject }, SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{
