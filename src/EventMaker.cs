@@ -38,6 +38,8 @@ public class EventMaker : MonoBehaviour {
 	public void Skip ()
 	{
 		Destroy (SkipButton);
+		// Update stops, so no timer or tap advances the scenes behind the skip.
+		enabled = false;
 		
 		if (isOP) 
 		{

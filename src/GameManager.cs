@@ -222,7 +222,8 @@ public class GameManager : MonoBehaviour {
 	    }
 	  }
 	  
-	  ClearTime += Time.deltaTime ;
+	  // ClearTime stops at clear or game over, so a later share sends the time on the result panel.
+	  if(isInGame) { ClearTime += Time.deltaTime ; }
 	  
 	  RandomSoundTimer += Time.deltaTime ;
 	  // Plays one random ambient sound every 30 seconds of scaled time; it stops while paused.

@@ -187,6 +187,7 @@ public class MaidManager : MonoBehaviour {
 		}
 
 		if(CurrentMaid){
+			CurrentMaid.SetActive(false);
 			Destroy(CurrentMaid);
 		}
 

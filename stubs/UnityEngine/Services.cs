@@ -19,6 +19,7 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 
 	public enum KeyCode { A, D, E, Q, S, W }

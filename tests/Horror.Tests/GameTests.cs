@@ -161,6 +161,7 @@ namespace Horror.Tests
 			Press("Manager", "GameClear");
 			Assert.Equal("True result_en False Easy 1  Time(s) 0:02", $"{gm.ResultPanel.activeSelf} {Spr(gm.ResultPanel, 0)} {gm.DualJoystick.activeSelf} {gm.DifficultyLabel.text} {gm.FoundTimeLabel.text} {gm.ClearTimeLabel.text}");
 			Assert.True(Queued("Easy_Clear"));
+			Run(5);
 			var log = Output(() =>
 			{
 				Press("Manager", "Twitter");

@@ -128,6 +128,12 @@ namespace Horror.Tests
 		public void Story_EndingReviewThenMenu()
 		{
 			Load("Ending");
+			Press("EventMaker", "Skip");
+			var shown = GameObject.Find("Camera").transform.childCount;
+			Run(8);
+			Tap();
+			Assert.Equal(shown, GameObject.Find("Camera").transform.childCount);
+			Load("Ending");
 			var em = Get<EventMaker>("EventMaker");
 			Run(8);
 			Tap();

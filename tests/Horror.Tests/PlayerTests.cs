@@ -149,6 +149,8 @@ namespace Horror.Tests
 			var pad = front.GetChild(0).GetComponent<UISprite>();
 			Assert.Equal("Orange_Box 0.1 (400.0, 400.0, 1.0)", $"{pad.spriteName} {pad.alpha} {pad.transform.localScale}");
 			Assert.Equal("JoystickThumb", front.GetChild(1).GetComponent<UISprite>().spriteName);
+			Play.Program.Drag(new Vector2(700, 300), new Vector2(200, 300), 0.2f);
+			Assert.Equal(new Vector3(0, 1, 0), Player.position);
 			Key(KeyCode.E, 0.6f);
 			Play.Program.Drag(new Vector2(200, 300), new Vector2(200, 400), 0.5f);
 			Assert.InRange(Player.position.x, 0.8f, 1.4f);
@@ -166,6 +168,7 @@ namespace Horror.Tests
 		{
 			Load("horror");
 			Press("Manager", "DestroyFirstHowToPlay");
+			Play.Program.Drag(new Vector2(200, 300), new Vector2(750, 300), 0.2f);
 			Play.Program.Drag(new Vector2(700, 300), new Vector2(750, 300), 0.5f);
 			Assert.Equal(32, Cam.localEulerAngles.y, 1);
 			Assert.Equal(0, Cam.localEulerAngles.x, 1);

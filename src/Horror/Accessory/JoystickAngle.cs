@@ -26,6 +26,8 @@ namespace Horror.Accessory
 
 		private Vector2 center;
 
+		private int centerFingerId = -1;
+
 		public float lowAngleLimit = 45.0f ;
 		public float upAngleLimit = 320.0f ;
         
@@ -63,12 +65,17 @@ namespace Horror.Accessory
 					Debug.Log("angle");
 					
 	        		// Only touches that begin right of centre move the drag origin, so left-half
-	        		// touches do not disturb it.
+	        		// touches do not disturb it, and only they turn the camera.
 	        		if(Screen.width / 2 < touch.position.x)
 	        		{
 						Debug.Log("angle2");
 						
 						center = touch.position;
+						centerFingerId = touch.fingerId;
+					}
+					else if(centerFingerId == touch.fingerId)
+					{
+						centerFingerId = -1;
 					}
 				}
 				
@@ -76,7 +83,7 @@ namespace Horror.Accessory
 				{
 					Debug.Log("angle3");
 					
-					if(Screen.width / 2 < touch.position.x)
+					if(Screen.width / 2 < touch.position.x && centerFingerId == touch.fingerId)
 	        		{
 						Debug.Log("angle4");
 						

@@ -26,6 +26,8 @@ namespace Horror.Accessory
 
 		private Vector2 center;
 
+		private int centerFingerId = -1;
+
 		private bool isPlayingSound = false;
 
 		private float SoundTimer = 0.0f;
@@ -83,16 +85,21 @@ namespace Horror.Accessory
 				
 				if(touch.phase == TouchPhase.Began)
 				{
-					// Only touches that begin left of centre set the drag origin.
+					// Only touches that begin left of centre set the drag origin, and only they move.
 					if(Screen.width / 2 > touch.position.x)
 	        		{
 						center = touch.position;
+						centerFingerId = touch.fingerId;
+					}
+					else if(centerFingerId == touch.fingerId)
+					{
+						centerFingerId = -1;
 					}
 				}
 				
 		        if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) 
 				{
-					if(Screen.width / 2 > touch.position.x)
+					if(Screen.width / 2 > touch.position.x && centerFingerId == touch.fingerId)
 	        		{
 						UpdateMoveByTouchPos(touch.position);	
 					}
