@@ -210,10 +210,10 @@ public void ShowLabelByKey()
       
       
       RaycastHit hit ;
-      float itembostance = Vector3.Distance(MainCamera.transform.position, items[i].transform.position) ;
+      float itemdistance = Vector3.Distance(MainCamera.transform.position, items[i].transform.position) ;
       // Items behind a collider on any layer other than 10 are skipped, and a miss counts as a
       // clear line of sight.
-      if(Physics.Raycast(MainCamera.transform.position, distvec, out hit,itembostance))
+      if(Physics.Raycast(MainCamera.transform.position, distvec, out hit,itemdistance))
       {
         GameObject obj = hit.transform.gameObject ;
         if(obj.layer == 10)

@@ -14,20 +14,20 @@ public class LanguageControll : MonoBehaviour {
 	}
 
 	public void SetLanguage(){
-		int ejapan = PlayerPrefs.GetInt("isEnglish");
-		string jajp,enen;
+		int isEnglish = PlayerPrefs.GetInt("isEnglish");
+		string oldSuffix,newSuffix;
 		// isEnglish 1 turns every "_ja" in sprite names into "_en"; any other value does the
 		// reverse.
-		if(ejapan == 1){
-			jajp = "_ja";
-			enen = "_en";
+		if(isEnglish == 1){
+			oldSuffix = "_ja";
+			newSuffix = "_en";
 		}else{
-			jajp = "_en";
-			enen = "_ja";
+			oldSuffix = "_en";
+			newSuffix = "_ja";
 		}
 		for(int i = 0;i < spr.Length;i++){
 			string sprname =spr[i].spriteName ;
-			sprname = sprname.Replace(jajp,enen);
+			sprname = sprname.Replace(oldSuffix,newSuffix);
 			spr[i].spriteName =sprname;
 		}
 	}

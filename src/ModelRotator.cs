@@ -21,10 +21,10 @@ public class ModelRotator : MonoBehaviour {
 			return;
 		}
 		// Speeds are in degrees per second, scaled by frame time.
-		var rad_x=Speedx*Time.deltaTime;
-		var rad_y=Speedy*Time.deltaTime;
-		var rad_z=Speedz*Time.deltaTime;
-		trans.Rotate(rad_x,rad_y,rad_z);
+		var deg_x=Speedx*Time.deltaTime;
+		var deg_y=Speedy*Time.deltaTime;
+		var deg_z=Speedz*Time.deltaTime;
+		trans.Rotate(deg_x,deg_y,deg_z);
 		
 	
 	}
