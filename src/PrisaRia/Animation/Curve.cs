@@ -38,7 +38,6 @@ public class Curve : AnimationBase
             IsFinished = true;
     		gameObject.transform.localPosition = new Vector3( _destinationVector.x + _defaultPos.x, _destinationVector.y + _defaultPos.y, _defaultPos.z);
         }else{
-            var rate = delta / _duration;
     		gameObject.transform.localPosition = new Vector3( _defaultPos.x + _currentTime / _duration * _destinationVector.x, _defaultPos.y + _currentTime / _duration * _destinationVector.y, gameObject.transform.localPosition.z);
 			float time = _currentTime / _duration;
 

@@ -33,7 +33,6 @@ public class Fade : AnimationBase
             IsFinished = true;
             _widget.alpha = _alphaTo;
         }else{
-			var rate = delta / _duration;
 			_widget.alpha = _alphaFrom + (_alphaTo - _alphaFrom) * (_currentTime / _duration);
         }
     }

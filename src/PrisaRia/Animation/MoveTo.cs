@@ -26,7 +26,6 @@ public class MoveTo : AnimationBase
             IsFinished = true;
             gameObject.transform.localPosition = new Vector3( _destinationVector.x + _defaultPos.x, _destinationVector.y + _defaultPos.y, _defaultPos.z);
         }else{
-            var rate = delta / _duration;
             // Position is computed from elapsed time rather than summed per frame, so uneven frame
             // times do not add up error.
             gameObject.transform.localPosition = new Vector3( _defaultPos.x + _currentTime / _duration * _destinationVector.x, _defaultPos.y + _currentTime / _duration * _destinationVector.y, gameObject.transform.localPosition.z);
